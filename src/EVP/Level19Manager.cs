@@ -1,0 +1,165 @@
+using UnityEngine;
+using UnityEngine.UI;
+using System.Collections;
+using System.Collections.Generic;
+using GoogleMobileAds.Api;
+
+namespace EVP
+{
+	/// <summary>
+	/// Star-collection level: two stars to pick up, then park; rated by how many were collected.
+	/// </summary>
+	public class Level19Manager : MonoBehaviour {
+
+		
+
+		Text infoTxtFinal, Status1;
+
+		float Timer;
+		AudioClip otherClip;
+		AudioSource audio;
+
+		public GameObject EndParkingPoint;
+
+        public static Level19Manager Instance;
+
+        public GameObject Target_Vehicle;
+
+		public static bool VehicleCol;
+
+		GameObject Status2, ExtraGUI1, ExtraGUI2;
+
+		int stars;
+
+		public Transform[] Chkpnts;
+		private int CurChekPnt;
+
+		public string[] StarsInfo;
+
+        // Use this for initialization
+        void Awake()
+        {
+            Instance = this;
+        }
+
+        void Start()
+        {
+			infoTxtFinal = GameObject.Find ("MainInfoTxt").GetComponent<Text> ();
+
+			Status1 = GameObject.Find ("Objective1Txt").GetComponent<Text> ();
+			// Counter format ": n/2" must match the one StartCollection writes.
+			Status1.text = ": 0/2";
+
+
+			ExtraGUI1 = GameObject.Find ("ExtraGUI3");
+
+			ExtraGUI2 = GameObject.Find ("ExtraGUI1");
+			ExtraGUI2.GetComponent<Text> ().text = "Stars";
+
+			ExtraGUI1.SetActive (false);
+
+			Status2 = GameObject.Find ("Objective2");
+
+			Status2.SetActive (false);
+
+			// Only the first checkpoint is shown at start; CurChekPnt is 0 here, so Chkpnts must
+			// not be empty.
+			Chkpnts[CurChekPnt].gameObject.SetActive (true);
+
+			audio = GetComponent<AudioSource>();
+			otherClip = Resources.Load("Audio/PointCollect") as AudioClip;
+			audio.clip = otherClip;
+
+		}
+
+
+
+        
+
+
+        // Update is called once per frame
+        void Update()
+        {
+           
+            
+        }
+
+		/// <summary>
+		/// Called on reaching the parking pad; ends the mission and rates by stars collected, so
+		/// StarsInfo needs five entries.
+		/// </summary>
+		public void EnableNextPoint()
+		{
+
+				audio.Play ();
+		
+
+		GameController.MissionSuccess = true;
+		GameObject InGameUIPanel = GameObject.Find ("GamePlayUI");
+
+
+		infoTxtFinal.color = Color.yellow;
+
+				infoTxtFinal.text = "Misssion Completed!";
+
+
+        Target_Vehicle.GetComponent<Rigidbody>().constraints = global::UnityEngine.RigidbodyConstraints.FreezePositionX | global::UnityEngine.RigidbodyConstraints.FreezePositionY | global::UnityEngine.RigidbodyConstraints.FreezePositionZ | global::UnityEngine.RigidbodyConstraints.FreezeRotationX | global::UnityEngine.RigidbodyConstraints.FreezeRotationY | global::UnityEngine.RigidbodyConstraints.FreezeRotationZ;
+
+				EndParkingPoint.GetComponent<ParkingPointColor> ().enabled = false;	
+				InGameUIPanel.SetActive (false);
+
+
+		StartCoroutine (MissionSuccess (1f));
+
+
+			// 2 stars gives 3, 1 gives 2, none gives 1.
+			if (stars == 2)
+			{
+				StarsInfo [4] = "3";
+
+			}
+			else if (stars == 1)
+			{
+				StarsInfo [4] = "2";
+
+			}
+			else 
+			{
+				StarsInfo [4] = "1";
+			}
+			StarsInfo [3] = "Stars Collected : " +  stars.ToString();
+
+			GameController.instance.LevelFinalInfo (StarsInfo);
+
+		}
+
+
+
+
+
+		/// <summary>
+		/// Called per star pickup; nothing caps the count, so a third call would show 3/2.
+		/// </summary>
+		public void StartCollection()
+		{
+			stars++;
+			Status1.text = ": " + stars +"/2";
+			if (stars == 2) {
+				infoTxtFinal.color = Color.green;
+				infoTxtFinal.text = "Good Work! Go to the Parking pad!";
+			}
+
+		}
+
+
+		IEnumerator MissionSuccess(float time)
+		{
+			yield return new WaitForSeconds(time);
+			GameController.instance.MissionAchived ();
+
+		}
+
+
+	}
+
+}
