@@ -78,6 +78,7 @@ public class GameManger : MonoBehaviour
 			}
 		}
 		
+		StartCoroutine(SelfActivation());
 		ObjectPoliceSiren = GameObject.FindGameObjectWithTag ("Alaram");
 		AdmobAd.Instance().LoadInterstitialAd(true);
 		AdmobAd.Instance().ShowInterstitialAd();
@@ -126,10 +127,13 @@ public class GameManger : MonoBehaviour
 	}
 	void FuelFunction()
 	{
-		// While stopped, X and Z positions are frozen and adsTiming counts up to drive the advert
-		// sequence.
+		// While running, the fuel drains one unit a second. While stopped, X and Z positions are
+		// frozen and adsTiming counts up to drive the advert sequence.
 		if(!gameStop )
+		{
 			target.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None ;
+			GameTiming -= Time.deltaTime ;
+		}
 		else{
 			target.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionX |  RigidbodyConstraints.FreezePositionZ ;
 			

@@ -130,6 +130,12 @@ LoadingScreen.SetActive(true);
 	Application.OpenURL(Url);	
 	}
 	
+	// The play button: opens the controls screen, where MobileControls is chosen.
+	public void ShowControls()
+	{
+		MblCntrlScreen = true;
+	}
+	
 	public void MobileControls(bool tilt)
 	{
 		VehicleStandardInput.TiltControl = tilt;

@@ -1,0 +1,11 @@
+namespace EVP
+{
+    /// <summary>
+    /// Holds the speed-boost flags; GameManger clears both when the free-drive scene starts.
+    /// </summary>
+    public class SpeedBooster
+    {
+        public static bool RoollerStnt;
+        public static bool SpdBster;
+    }
+}
