@@ -52,6 +52,9 @@ namespace UnityEngine
         /// <summary>Every live object of the loaded scene, active or not, in creation order.</summary>
         public static GameObject[] Objects { get { return objects.Where(go => go).ToArray(); } }
 
+        /// <summary>How many scene loads have taken effect since the reset.</summary>
+        public static int LoadCount { get; private set; }
+
         public static IReadOnlyDictionary<string, int> Prefs { get { return PlayerPrefs.ints; } }
 
         /// <summary>Adds a scene to the build order; its index is the order of the calls.</summary>
@@ -83,7 +86,12 @@ namespace UnityEngine
             for (int i = (int)Math.Round(seconds / FrameSeconds); i > 0; i--) Step();
         }
 
-        public static void Step()
+        /// <summary>
+        /// One frame: Start where due, then input (what a player or the physics does this frame,
+        /// as UI events and contacts come after Start), Update, coroutines, OnGUI, then destroys
+        /// and a requested scene load.
+        /// </summary>
+        public static void Step(Action input = null)
         {
             frame++;
             deltaTime = FrameSeconds * Time.timeScale;
@@ -99,6 +107,7 @@ namespace UnityEngine
                     script.started = true;
                     Call(script, "Start");
                 }
+            if (input != null) input();
             foreach (MonoBehaviour script in Scripts())
                 if (Eligible(script) && script.started) Call(script, "Update");
             foreach (Coroutine routine in coroutines.ToArray())
@@ -166,6 +175,7 @@ namespace UnityEngine
             Screen.sleepTimeout = 0;
             Gizmos.color = Color.white;
             QuitCalled = false;
+            LoadCount = 0;
             Output.Clear();
         }
 
@@ -431,6 +441,7 @@ namespace UnityEngine
             coroutines.Clear();
             destroys.Clear();
             loadedLevel = index;
+            LoadCount++;
             Log("Loaded scene " + scenes[index].name);
             List<Component> built = new List<Component>();
             builds.Push(built);
