@@ -150,7 +150,7 @@ public static class Scenes
             Set(m, "Target_Vehicle", player);
         }
         GameObject water = Obj("Water", root, at: new Vector3(40, -2, 60));
-        water.AddComponent<AudioSource>();
+        water.AddComponent<AudioSource>().clip = new AudioClip { name = "CrashSound" };
         WaterExplosion explosion = water.AddComponent<WaterExplosion>();
         explosion.SplashParticle = splash;
         Fill(explosion);
