@@ -30,7 +30,7 @@ public abstract class GameTest
     /// <summary>Chooses level n in the menu, waits out the loading screen and starts the level.</summary>
     protected static void Mission(int n)
     {
-        Do("click Level" + n + " SelectLevel GamePlay", "wait 3.1", "click GameController HideLoading");
+        Do("click Level" + n + " SelectLevel GamePlay", "wait 3.1", "click GameController HideLoading", "wait 0.02");
     }
 
     /// <summary>The scene's object of that name, active or not.</summary>
