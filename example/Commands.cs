@@ -93,6 +93,8 @@ public static class Commands
         {
             Text text = go.GetComponent<Text>();
             if (text && text.enabled) Console.WriteLine("  " + go.name + ": \"" + text.text + "\" " + text.color);
+            RawImage image = go.GetComponent<RawImage>();
+            if (image && image.enabled && image.texture) Console.WriteLine("  " + go.name + ": image " + image.texture.name);
             GUIText guiText = go.GetComponent<GUIText>();
             if (guiText && guiText.enabled) Console.WriteLine("  " + go.name + ": \"" + guiText.text + "\"");
         }
