@@ -159,7 +159,7 @@ public class ChaseTests : GameTest
     public void TheGangsCheckPointRatesByTheCarsLeft(int level, int knockedOut, string arriving, int stars)
     {
         Mission(level);
-        for (int i = 0; i < knockedOut; i++) Do("click GameManager GangsCarColl");
+        Repeat(knockedOut, "click GameManager GangsCarColl");
         Do("enter GangsPoint " + arriving);
         Assert.Equal(stars, Pref("Level" + level));
     }

@@ -27,6 +27,8 @@ public abstract class GameTest
         foreach (string line in lines) Commands.Run(line);
     }
 
+    protected static void Repeat(int times, string line) { Do(Enumerable.Repeat(line, times).ToArray()); }
+
     /// <summary>Chooses level n in the menu, waits out the loading screen and starts the level.</summary>
     protected static void Mission(int n)
     {

@@ -8,7 +8,6 @@ public class LevelTests : GameTest
 {
     static void Checkpoints() { Do("enter Checkpoint0 Body", "enter Checkpoint1 Body", "enter Checkpoint2 Body"); }
 
-    static void Repeat(int times, string line) { Do(Enumerable.Repeat(line, times).ToArray()); }
 
     [Fact]
     public void CheckpointsAdvanceOneByOneAndParkingEndsTheTrial()
