@@ -8,23 +8,23 @@ namespace SWS
     /// </summary>
     public class HeliReset : MonoBehaviour
     {
-        // The rotor sits on the helicopter's second child's first child, as Gamestater expects.
         void DestroyMeOnGameFail(Transform RestartPoint)
         {
-            SetFlying(false);
-            transform.position = RestartPoint.position;
-            transform.rotation = RestartPoint.rotation;
+            PlaceAt(RestartPoint, false);
         }
 
         void RestartAfterLevelFail(Transform RestartPoint)
         {
-            transform.position = RestartPoint.position;
-            transform.rotation = RestartPoint.rotation;
-            SetFlying(true);
+            PlaceAt(RestartPoint, true);
         }
 
-        void SetFlying(bool Flying)
+        // Puts the helicopter at the point, then stops or starts its path, its rotor and the
+        // rotor's sound. The rotor sits on the helicopter's second child's first child, as
+        // Gamestater expects.
+        void PlaceAt(Transform RestartPoint, bool Flying)
         {
+            transform.position = RestartPoint.position;
+            transform.rotation = RestartPoint.rotation;
             GetComponent<splineMove>().enabled = Flying;
             transform.GetChild(1).GetChild(0).GetComponent<CopterRotor>().enabled = Flying;
             transform.GetChild(1).GetChild(0).GetComponent<AudioSource>().enabled = Flying;

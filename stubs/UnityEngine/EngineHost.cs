@@ -346,20 +346,13 @@ namespace UnityEngine
             GameObject asset = original as GameObject;
             if (ReferenceEquals(original, null)) throw new ArgumentException("The Object you want to instantiate is null.");
             if (asset == null || asset.prefab == null) throw new ArgumentException("Only prefab assets can be instantiated here: " + original.name);
-            List<Component> built = new List<Component>();
-            builds.Push(built);
-            GameObject root;
-            try
+            GameObject root = null;
+            Build(() =>
             {
                 root = asset.prefab();
                 if (position.HasValue) root.transform.position = position.Value;
                 if (rotation.HasValue) root.transform.rotation = rotation.Value;
-            }
-            finally
-            {
-                builds.Pop();
-                EndBuild(built);
-            }
+            });
             return (T)(Object)root;
         }
 
@@ -443,11 +436,17 @@ namespace UnityEngine
             loadedLevel = index;
             LoadCount++;
             Log("Loaded scene " + scenes[index].name);
+            Build(scenes[index].build);
+        }
+
+        /// <summary>Runs a scene's or a prefab's build, then Awake/OnEnable for what it made.</summary>
+        static void Build(Action build)
+        {
             List<Component> built = new List<Component>();
             builds.Push(built);
             try
             {
-                scenes[index].build();
+                build();
             }
             finally
             {
