@@ -140,15 +140,11 @@ public static class Scenes
         manager.AddComponent<AudioSource>();
         Component m = manager.AddComponent(ManagerType(n));
         Set(m, "StarsInfo", new[] { "Misssion Completed!", "Level " + n, "Next level unlocked", "", "" });
-        GameObject player = null;
-        if (n == 14)
-            Set(m, "Target_Vehicle", new[] { "F1Car", "EdyCar", "Truck" }.Select(car => Vehicle(car, root, false)).ToArray());
-        else
-        {
-            player = Vehicle("Player", root, true);
-            Obj("Body", Obj("TruckCollider", player, "TruckCollider")).AddComponent<BoxCollider>();
-            Set(m, "Target_Vehicle", player);
-        }
+        GameObject[] vehicles = n == 14
+            ? new[] { "F1Car", "EdyCar", "Truck" }.Select(car => Vehicle(car, root, false)).ToArray()
+            : new[] { Vehicle("Player", root, true) };
+        foreach (GameObject vehicle in vehicles) Obj("Body", Obj("TruckCollider", vehicle, "TruckCollider")).AddComponent<BoxCollider>();
+        Set(m, "Target_Vehicle", n == 14 ? (object)vehicles : vehicles[0]);
         GameObject water = Obj("Water", root, at: new Vector3(40, -2, 60));
         water.AddComponent<AudioSource>().clip = new AudioClip { name = "CrashSound" };
         WaterExplosion explosion = water.AddComponent<WaterExplosion>();

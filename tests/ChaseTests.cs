@@ -225,7 +225,7 @@ public class ChaseTests : GameTest
     }
 
     [Fact]
-    public void FreeDriveLevelSwitchesTheVehicleByReloading()
+    public void FreeDriveLevelSwitchesTheVehicleByReloadingAndItsWaterFailsTheMission()
     {
         Mission(14);
         Assert.True(Shown("F1Car"));
@@ -235,6 +235,9 @@ public class ChaseTests : GameTest
         Assert.Equal(2, Count("Loaded scene GamePlay"));
         Assert.True(Shown("EdyCar"));
         Assert.False(Shown("F1Car"));
+        Do("click GameController HideLoading", "enter Water Body");
+        Assert.True(GameController.WaterDestruction);
+        Assert.Equal(1, Count("AudioSource.Play Fail on GameController"));
     }
 
     [Fact]

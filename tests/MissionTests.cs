@@ -80,8 +80,9 @@ public class MissionTests : GameTest
         Do("click GameController ResetLevel");
         Assert.Equal(2, Count("Loaded scene GamePlay"));
         Assert.NotNull(Get<Level4Manager>("GameManager"));
-        Do("click GameController HomeBtn");
+        Do("click GameController PauseMenu", "click GameController HomeBtn");
         Assert.Equal("CarRcMenu", EngineHost.SceneName);
+        Assert.Equal(1f, Time.timeScale);
     }
 
     [Fact]
@@ -104,8 +105,13 @@ public class MissionTests : GameTest
         Assert.False(Get<VehicleCameraController>("Main Camera").enabled);
         Do("wait 1");
         Assert.Equal(1, Count("AudioSource.Play Pass on GameController"));
-        Assert.False(Shown("MissionAchivedPanel"));
         Do("wait 0.6");
+        Assert.True(Shown("ShowLoadingAdvertPanel"));
+        Do("wait 2.6");
+        Assert.Equal(1, Count("AdMob: interstitial shown"));
+        Assert.False(Shown("MissionAchivedPanel"));
+        Do("wait 1");
+        Assert.False(Shown("ShowLoadingAdvertPanel"));
         Assert.True(Shown("MissionAchivedPanel"));
         Assert.Equal(new[] { "Misssion Completed!", "Level 4", "Next level unlocked" },
             Enumerable.Range(0, 3).Select(i => Text("LevelFinalInfoTxt" + i)));
@@ -141,18 +147,14 @@ public class MissionTests : GameTest
     }
 
     [Fact]
-    public void AReadyInterstitialShowsTheAdvertPanelBeforeThePassPanel()
+    public void WithNoInterstitialReadyThePassPanelComesAtOnceWithoutTheAdvertPanel()
     {
-        PlayerPrefs.SetInt("Interstitial Ready", 1);
-        ParkLevel4();
-        Do("wait 1.4");
-        Assert.True(Shown("ShowLoadingAdvertPanel"));
-        Do("wait 3");
-        Assert.Equal(1, Count("AdMob: interstitial shown"));
-        Assert.False(Shown("MissionAchivedPanel"));
-        Do("wait 1");
-        Assert.False(Shown("ShowLoadingAdvertPanel"));
+        Mission(4);
+        PlayerPrefs.SetInt("Interstitial Ready", 0);
+        Do("enter Checkpoint0 Body", "enter Checkpoint1 Body", "enter Checkpoint2 Body", "enter Parking Body", "wait 1.6");
         Assert.True(Shown("MissionAchivedPanel"));
+        Assert.False(Shown("ShowLoadingAdvertPanel"));
+        Assert.Equal(0, Count("AdMob: interstitial shown"));
     }
 
     [Fact]
@@ -168,16 +170,19 @@ public class MissionTests : GameTest
         Assert.False(Shown("MobileControls"));
         Assert.False(Shown("WatchVideoBtn"));
         Do("wait 0.6");
+        Assert.True(Shown("ShowLoadingAdvertPanel"));
+        Assert.False(Shown("FailedMissionPaned"));
+        Do("wait 3.6");
         Assert.True(Shown("FailedMissionPaned"));
         Assert.True(Shown("WatchVideoBtn"));
-        Assert.True(Shown("ShowLoadingAdvertPanel"));
+        Assert.False(Shown("ShowLoadingAdvertPanel"));
     }
 
     [Fact]
     public void AVideoAfterAOneStarPassRaisesTheRatingAndNoVideoSaysSo()
     {
         Mission(10);
-        Do("enter Parking Body", "wait 2");
+        Do("enter Parking Body", "wait 5.5");
         Assert.Equal(1, Pref("Level10"));
         Assert.True(Shown("WatchVideoBtn"));
         AdColony.Configure("1.0.3", "YOUR_ADCOLONY_APP_ID");

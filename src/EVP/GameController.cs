@@ -279,6 +279,7 @@ namespace EVP
         }
         public void HomeBtn()
         {
+            Time.timeScale = 1;
             Application.LoadLevel("CarRcMenu");
         }
         public void BackToMenu()

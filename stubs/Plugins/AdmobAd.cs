@@ -1,6 +1,6 @@
 // Stand-in for the AdMob ad plug-in (global AdmobAd): no ad network; each call prints what the
-// network would do. It never writes PlayerPrefs, so "Interstitial Ready" stays unset unless a test
-// sets it.
+// network would do. Like the plug-in, it reports a loaded interstitial in PlayerPrefs:
+// "Interstitial Ready" is 1 once one loads and 0 once it is shown, and that key is its only state.
 using UnityEngine;
 
 public class AdmobAd
@@ -8,7 +8,6 @@ public class AdmobAd
     public enum AdLayout { Middle_Left }
 
     static readonly AdmobAd instance = new AdmobAd();
-    bool interstitialLoaded;
 
     public static AdmobAd Instance() { return instance; }
 
@@ -19,16 +18,16 @@ public class AdmobAd
     /// <summary>Loading again while one is loaded changes nothing.</summary>
     public void LoadInterstitialAd(bool hidden)
     {
-        if (interstitialLoaded) return;
-        interstitialLoaded = true;
+        if (PlayerPrefs.GetInt("Interstitial Ready", 0) == 1) return;
+        PlayerPrefs.SetInt("Interstitial Ready", 1);
         Debug.Log("AdMob: interstitial loaded");
     }
 
     /// <summary>Shows only what was loaded; each loaded interstitial shows once.</summary>
     public void ShowInterstitialAd()
     {
-        if (!interstitialLoaded) return;
-        interstitialLoaded = false;
+        if (PlayerPrefs.GetInt("Interstitial Ready", 0) != 1) return;
+        PlayerPrefs.SetInt("Interstitial Ready", 0);
         Debug.Log("AdMob: interstitial shown");
     }
 }

@@ -62,11 +62,9 @@ namespace UnityEngine
         public AudioClip clip;
         public float volume = 1f;
         public bool mute;
-        public bool isPlaying { get; private set; }
 
         public void Play()
         {
-            isPlaying = true;
             Debug.Log("AudioSource.Play " + (clip ? clip.name : "(no clip)") + " on " + name + (mute ? " (muted)" : ""));
         }
 

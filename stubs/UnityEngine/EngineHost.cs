@@ -132,12 +132,15 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>The collider on other enters the trigger on trigger (OnTriggerEnter on trigger's scripts).</summary>
+        /// <summary>
+        /// The collider on other enters the trigger on trigger (OnTriggerEnter on trigger's scripts);
+        /// an object without a collider makes no contact.
+        /// </summary>
         public static bool Trigger(GameObject trigger, GameObject other)
         {
-            Collider own = trigger.GetComponent<Collider>();
-            if (own != null && !own.enabled) return false;
-            return Send(trigger, "OnTriggerEnter", other.GetComponent<Collider>(), true, false);
+            Collider own = trigger.GetComponent<Collider>(), entering = other.GetComponent<Collider>();
+            if (entering == null || (own != null && !own.enabled)) return false;
+            return Send(trigger, "OnTriggerEnter", entering, true, false);
         }
 
         /// <summary>Two objects collide: each side's scripts get OnCollisionEnter.</summary>

@@ -86,8 +86,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { EngineHost.Log(message == null ? "Null" : message.ToString()); }
-
-        public static void LogError(object message) { EngineHost.Log("Error: " + message); }
     }
 
     public static class GUI
