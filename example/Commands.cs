@@ -34,7 +34,7 @@ public static class Commands
             case "key": act = () => EngineHost.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1])); break;
             case "gui": act = () => EngineHost.PressGuiButton(Rest(words, 1)); break;
             case "click": InFrame(line, () => Click(Active(words[1]), words[2], words.Length > 3 ? Rest(words, 3) : null)); return;
-            case "enter": InFrame(line, () => Enter(Active(words[1]), Active(words[2]))); return;
+            case "enter": InFrame(line, () => EngineHost.Trigger(Active(words[1]), Active(words[2]))); return;
             case "hit": InFrame(line, () => EngineHost.Collide(Active(words[1]), Active(words[2]))); return;
             case "move": InFrame(line, () => Active(words[1]).transform.position = new Vector3(Number(words[2]), Number(words[3]), Number(words[4]))); return;
             case "speed": InFrame(line, () => Speed(Active(words[1]), Number(words[2]))); return;
@@ -76,12 +76,6 @@ public static class Commands
         else if (float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out real)) target.SendMessage(method, real);
         else if (bool.TryParse(value, out flag)) target.SendMessage(method, flag);
         else target.SendMessage(method, value);
-    }
-
-    static void Enter(GameObject trigger, GameObject other)
-    {
-        if (!other.GetComponent<Collider>()) throw new ArgumentException(other.name + " has no collider");
-        EngineHost.Trigger(trigger, other);
     }
 
     static void Speed(GameObject vehicle, float metresPerSecond)

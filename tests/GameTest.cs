@@ -35,6 +35,9 @@ public abstract class GameTest
         Do("click Level" + n + " SelectLevel GamePlay", "wait 3.1", "click GameController HideLoading", "wait 0.02");
     }
 
+    /// <summary>Drives through the three checkpoints of a checkpoint level.</summary>
+    protected static void Checkpoints() { Do("enter Checkpoint0 Body", "enter Checkpoint1 Body", "enter Checkpoint2 Body"); }
+
     /// <summary>The scene's object of that name, active or not.</summary>
     protected static GameObject Obj(string name) { return EngineHost.Objects.First(go => go.name == name); }
 

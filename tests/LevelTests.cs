@@ -6,8 +6,6 @@ using Xunit;
 
 public class LevelTests : GameTest
 {
-    static void Checkpoints() { Do("enter Checkpoint0 Body", "enter Checkpoint1 Body", "enter Checkpoint2 Body"); }
-
 
     [Fact]
     public void CheckpointsAdvanceOneByOneAndParkingEndsTheTrial()

@@ -9,7 +9,8 @@ public class MissionTests : GameTest
     static void ParkLevel4()
     {
         Mission(4);
-        Do("enter Checkpoint0 Body", "enter Checkpoint1 Body", "enter Checkpoint2 Body", "enter Parking Body");
+        Checkpoints();
+        Do("enter Parking Body");
     }
 
     [Fact]
@@ -90,7 +91,9 @@ public class MissionTests : GameTest
     {
         Do("click Level4 SelectLevel GamePlay", "key Escape");
         Assert.False(Shown("preClose"));
-        Do("click GameController HideLoading", "enter Checkpoint0 Body", "enter Checkpoint1 Body", "enter Checkpoint2 Body", "enter Parking Body", "key Escape");
+        Do("click GameController HideLoading");
+        Checkpoints();
+        Do("enter Parking Body", "key Escape");
         Assert.False(Shown("preClose"));
         Assert.Equal(1f, Time.timeScale);
     }
@@ -151,7 +154,8 @@ public class MissionTests : GameTest
     {
         Mission(4);
         PlayerPrefs.SetInt("Interstitial Ready", 0);
-        Do("enter Checkpoint0 Body", "enter Checkpoint1 Body", "enter Checkpoint2 Body", "enter Parking Body", "wait 1.6");
+        Checkpoints();
+        Do("enter Parking Body", "wait 1.6");
         Assert.True(Shown("MissionAchivedPanel"));
         Assert.False(Shown("ShowLoadingAdvertPanel"));
         Assert.Equal(0, Count("AdMob: interstitial shown"));

@@ -7,6 +7,7 @@ public class AdmobAd
 {
     public enum AdLayout { Middle_Left }
 
+    const string ReadyKey = "Interstitial Ready";
     static readonly AdmobAd instance = new AdmobAd();
 
     public static AdmobAd Instance() { return instance; }
@@ -18,16 +19,16 @@ public class AdmobAd
     /// <summary>Loading again while one is loaded changes nothing.</summary>
     public void LoadInterstitialAd(bool hidden)
     {
-        if (PlayerPrefs.GetInt("Interstitial Ready", 0) == 1) return;
-        PlayerPrefs.SetInt("Interstitial Ready", 1);
+        if (PlayerPrefs.GetInt(ReadyKey, 0) == 1) return;
+        PlayerPrefs.SetInt(ReadyKey, 1);
         Debug.Log("AdMob: interstitial loaded");
     }
 
     /// <summary>Shows only what was loaded; each loaded interstitial shows once.</summary>
     public void ShowInterstitialAd()
     {
-        if (PlayerPrefs.GetInt("Interstitial Ready", 0) != 1) return;
-        PlayerPrefs.SetInt("Interstitial Ready", 0);
+        if (PlayerPrefs.GetInt(ReadyKey, 0) != 1) return;
+        PlayerPrefs.SetInt(ReadyKey, 0);
         Debug.Log("AdMob: interstitial shown");
     }
 }

@@ -133,14 +133,14 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// The collider on other enters the trigger on trigger (OnTriggerEnter on trigger's scripts);
-        /// an object without a collider makes no contact.
+        /// The collider on other enters the trigger on trigger (OnTriggerEnter on trigger's scripts).
+        /// An object without a collider makes no contact: that is refused, and nothing is sent.
         /// </summary>
-        public static bool Trigger(GameObject trigger, GameObject other)
+        public static void Trigger(GameObject trigger, GameObject other)
         {
             Collider own = trigger.GetComponent<Collider>(), entering = other.GetComponent<Collider>();
-            if (entering == null || (own != null && !own.enabled)) return false;
-            return Send(trigger, "OnTriggerEnter", entering, true, false);
+            if (entering == null) throw new ArgumentException(other.name + " has no collider");
+            if (own == null || own.enabled) Send(trigger, "OnTriggerEnter", entering, true, false);
         }
 
         /// <summary>Two objects collide: each side's scripts get OnCollisionEnter.</summary>
