@@ -65,6 +65,7 @@ public class ChaseTests : GameTest
         Assert.False(Get<SAICSmartAICar>("AiCar").enabled);
         Assert.Equal(5, Get<SAICSmartAICar>("AiCar").currentWaypoint);
         Assert.Equal("Follow the Car Again!", Text("MainInfoTxt"));
+        Assert.Equal(0, Pref("Level9"));
         Do("click GameController AftervideoWatchedFailed");
         Assert.True(Get<SAICSmartAICar>("AiCar").enabled);
         Assert.False(Get<Rigidbody>("AiCar").isKinematic);

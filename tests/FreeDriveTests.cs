@@ -42,6 +42,17 @@ public class FreeDriveTests : GameTest
     }
 
     [Fact]
+    public void RestartingAfterTheFuelRanOutStartsARunningGame()
+    {
+        Do("click MenuManager MobileControls false", "wait 31");
+        Assert.True(GameManger.gameStop);
+        Do("click GameManager RestartTheGame", "wait 2");
+        Assert.False(GameManger.gameStop);
+        Assert.False(Shown("FuelEmpty"));
+        Assert.True(Shown("MainPanel"));
+    }
+
+    [Fact]
     public void TheFreeDriveButtonsAct()
     {
         Do("click MenuManager MobileControls false", "speed Player 5", "key Escape");

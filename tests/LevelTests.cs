@@ -121,7 +121,7 @@ public class LevelTests : GameTest
 
     [Theory]
     [InlineData(10, 6, 3)]
-    [InlineData(10, 5, 1)]
+    [InlineData(10, 5, 2)]
     [InlineData(10, 4, 1)]
     [InlineData(26, 12, 3)]
     [InlineData(26, 9, 2)]

@@ -149,14 +149,20 @@ public class MissionTests : GameTest
         Assert.Equal(4, Pref("Level14"));
     }
 
-    [Fact]
-    public void WithNoInterstitialReadyThePassPanelComesAtOnceWithoutTheAdvertPanel()
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void WithNoInterstitialReadyTheEndPanelComesAtOnceWithoutTheAdvertPanel(bool pass)
     {
         Mission(4);
         PlayerPrefs.SetInt("Interstitial Ready", 0);
-        Checkpoints();
-        Do("enter Parking Body", "wait 1.6");
-        Assert.True(Shown("MissionAchivedPanel"));
+        if (pass)
+        {
+            Checkpoints();
+            Do("enter Parking Body", "wait 1.6");
+        }
+        else Do("enter Water Body", "wait 0.6");
+        Assert.True(Shown(pass ? "MissionAchivedPanel" : "FailedMissionPaned"));
         Assert.False(Shown("ShowLoadingAdvertPanel"));
         Assert.Equal(0, Count("AdMob: interstitial shown"));
     }
@@ -198,7 +204,7 @@ public class MissionTests : GameTest
         Assert.Equal(1, Count("AdColony: rewarded video plays in zone YOUR_ADCOLONY_ZONE_ID"));
         Assert.Equal("Rating Improved!", Text("Txt_AdColony"));
         Assert.Equal(2, Pref("Level10"));
-        Assert.Equal(1, Pref("Level11"));
+        Assert.Equal(4, Pref("Level11"));
         Assert.Equal("YellowStar", Get<RawImage>("starsGot0").texture.name);
         Assert.False(Shown("WatchVideoBtn"));
     }

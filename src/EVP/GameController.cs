@@ -317,7 +317,12 @@ namespace EVP
 			
             MobileControls.SetActive(false);
             WatchVideoBtn.SetActive(true);
-            StartCoroutine(ShwLdngAdvrtScrn(.3f));
+            // As after a pass, the advert panel is shown only when an interstitial is flagged ready,
+            // since only that path hides it again.
+            if (PlayerPrefs.GetInt("Interstitial Ready", 0) == 1)
+            {
+                StartCoroutine(ShwLdngAdvrtScrn(.3f));
+            }
             StartCoroutine(ShowAdmobAdInterstial(3, false));
 
             VehicleCamera.GetComponent<VehicleCameraController>().enabled = false;
@@ -616,9 +621,10 @@ namespace EVP
                     }
                 }
 
-                // Runs after any successful video, replacing the value LevelFinalInfo wrote for
-                // the next level with 1.
-                PlayerPrefs.SetInt("Level" + (CurLevleName + 1).ToString(), 1);
+                // After a pass, the next level gets 1 only when nothing is stored for it, so a
+                // failure unlocks nothing and an existing value is kept.
+                if (MissionSuccess && PlayerPrefs.GetInt("Level" + (CurLevleName + 1).ToString()) < 1)
+                    PlayerPrefs.SetInt("Level" + (CurLevleName + 1).ToString(), 1);
                 NosPopUp = true;
             }
             else

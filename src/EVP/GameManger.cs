@@ -59,6 +59,8 @@ public class GameManger : MonoBehaviour
 	{
 		SpeedBooster.RoollerStnt = false; 
 		SpeedBooster.SpdBster =  false; 
+		// Static, so a reload after the fuel ran out would otherwise start stopped.
+		gameStop = false;
 
 		
 		// Only the vehicle whose name matches SelectionMenu.SelectedVehicle is activated; T5 also

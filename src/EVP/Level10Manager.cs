@@ -90,9 +90,9 @@ public class Level10Manager : MonoBehaviour {
 			if(stars == 6)
 				StarsInfo[4] = "3";
 			else if(stars <= 4)
-				StarsInfo[4] = "4";
-			else
 				StarsInfo[4] = "1";
+			else
+				StarsInfo[4] = "2";
 				
 				
 			// StarsInfo needs at least five entries: index 4 holds the rating and index 3 the
