@@ -124,8 +124,8 @@ namespace EVP
             audiosrc = GetComponent<AudioSource>();
             otherClipPass = Resources.Load("Audio/Pass") as AudioClip;
             otherClipFails = Resources.Load("Audio/Fail") as AudioClip;
-            // Same as SleepTimeout.NeverSleep: the screen stays on during play.
-            Screen.sleepTimeout = -1;
+            // The screen stays on during play.
+            Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
             // Collected once, so audio sources created later are never muted or restored by this
             // controller. Menus use music at 0.7 with other sounds muted; play uses music at 0.2

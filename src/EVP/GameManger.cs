@@ -85,8 +85,8 @@ public class GameManger : MonoBehaviour
 		AdmobAd.Instance().LoadInterstitialAd(true);
 		AdmobAd.Instance().ShowInterstitialAd();
 		siren =true;
-		// -1 is SleepTimeout.NeverSleep, so the screen stays on during play.
-		Screen.sleepTimeout = -1;
+		// The screen stays on during play.
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		if(VehicleStandardInput.TiltControl )
 			BtnsInputControls.SetActive(false);
 		else		
