@@ -88,7 +88,7 @@ namespace EVP
 
         void OnEnable()
         {
-            AdmobAd.Instance().LoadBannerAd(new UnityEngine.Vector2(UnityEngine.Screen.width * 0.6f, UnityEngine.Screen.height * 0.6f), AdmobAd.AdLayout.Middle_Left);
+            AdmobAd.Instance().LoadBannerAd(new Vector2(Screen.width * 0.6f, Screen.height * 0.6f), AdmobAd.AdLayout.Middle_Left);
         }
 
         void Awake()
@@ -312,7 +312,7 @@ namespace EVP
 
             // The video button is moved under the failed panel and given the save-me sprite, so it
             // shows and hides with that panel.
-            WatchVideoBtn.GetComponent<UnityEngine.UI.Image>().sprite = SaveMeTxtr;
+            WatchVideoBtn.GetComponent<Image>().sprite = SaveMeTxtr;
             WatchVideoBtn.transform.parent = FailedMissionPaned.transform;
 			
             MobileControls.SetActive(false);
@@ -334,7 +334,7 @@ namespace EVP
             audiosrc.clip = otherClipPass;
             audiosrc.Play();
 			
-            WatchVideoBtn.GetComponent<UnityEngine.UI.Image>().sprite = WatchVideoTxtr;
+            WatchVideoBtn.GetComponent<Image>().sprite = WatchVideoTxtr;
             WatchVideoBtn.transform.parent = MissionAchivedPanel.transform;
 			
             MobileControls.SetActive(false);			// Disable control layout

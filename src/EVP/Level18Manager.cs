@@ -226,7 +226,7 @@ namespace EVP
 
             // Freezing every axis stops the player car from drifting while the result screen
             // opens.
-            Target_Vehicle.GetComponent<Rigidbody>().constraints = global::UnityEngine.RigidbodyConstraints.FreezePositionX | global::UnityEngine.RigidbodyConstraints.FreezePositionY | global::UnityEngine.RigidbodyConstraints.FreezePositionZ | global::UnityEngine.RigidbodyConstraints.FreezeRotationX | global::UnityEngine.RigidbodyConstraints.FreezeRotationY | global::UnityEngine.RigidbodyConstraints.FreezeRotationZ;
+            Target_Vehicle.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezePositionY | RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY | RigidbodyConstraints.FreezeRotationZ;
 
 			// The one-second wait lets the completion text and sound play before the result
 			// screen.

@@ -103,7 +103,7 @@ namespace EVP
 				infoTxtFinal.text = "Misssion Completed!";
 
 
-        Target_Vehicle.GetComponent<Rigidbody>().constraints = global::UnityEngine.RigidbodyConstraints.FreezePositionX | global::UnityEngine.RigidbodyConstraints.FreezePositionY | global::UnityEngine.RigidbodyConstraints.FreezePositionZ | global::UnityEngine.RigidbodyConstraints.FreezeRotationX | global::UnityEngine.RigidbodyConstraints.FreezeRotationY | global::UnityEngine.RigidbodyConstraints.FreezeRotationZ;
+        Target_Vehicle.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezePositionY | RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY | RigidbodyConstraints.FreezeRotationZ;
 
 				EndParkingPoint.GetComponent<ParkingPointColor> ().enabled = false;	
 				InGameUIPanel.SetActive (false);

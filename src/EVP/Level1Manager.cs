@@ -144,7 +144,7 @@ public class Level1Manager : MonoBehaviour {
 			GameController.instance.MissionAchived ();
             // Freezing runs after MissionAchived, a second after the finish, so the car can roll
             // during the wait.
-            Target_Vehicle.GetComponent<Rigidbody>().constraints = global::UnityEngine.RigidbodyConstraints.FreezePositionX | global::UnityEngine.RigidbodyConstraints.FreezePositionY | global::UnityEngine.RigidbodyConstraints.FreezePositionZ | global::UnityEngine.RigidbodyConstraints.FreezeRotationX | global::UnityEngine.RigidbodyConstraints.FreezeRotationY | global::UnityEngine.RigidbodyConstraints.FreezeRotationZ; 
+            Target_Vehicle.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezePositionY | RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY | RigidbodyConstraints.FreezeRotationZ; 
 
 
 		}

@@ -143,7 +143,7 @@ namespace EVP
 		{
 			yield return new WaitForSeconds(time);
 			GameController.instance.MissionAchived ();
-            Target_Vehicle.GetComponent<Rigidbody>().constraints = global::UnityEngine.RigidbodyConstraints.FreezePositionX | global::UnityEngine.RigidbodyConstraints.FreezePositionY | global::UnityEngine.RigidbodyConstraints.FreezePositionZ | global::UnityEngine.RigidbodyConstraints.FreezeRotationX | global::UnityEngine.RigidbodyConstraints.FreezeRotationY | global::UnityEngine.RigidbodyConstraints.FreezeRotationZ;
+            Target_Vehicle.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezePositionY | RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY | RigidbodyConstraints.FreezeRotationZ;
 
 
 		}

@@ -10,10 +10,10 @@ namespace EVP
     public class Level3Manager : MonoBehaviour
     {
         private int PedestrianTouchCount;
-        private UnityEngine.UI.Text infoTxtFinal;
-        private UnityEngine.UI.Text Chkclsn;
+        private Text infoTxtFinal;
+        private Text Chkclsn;
 
-        private UnityEngine.UI.Text Status1;
+        private Text Status1;
         private float Timer;
         public Transform[] Chkpnts;                       
         private int CurChekPnt;
@@ -94,7 +94,7 @@ namespace EVP
 
 
             GameObject GamePlayUI = GameObject.Find("GamePlayUI");
-            infoTxtFinal = GameObject.Find("MainInfoTxt").GetComponent<UnityEngine.UI.Text>();
+            infoTxtFinal = GameObject.Find("MainInfoTxt").GetComponent<Text>();
             infoTxtFinal.color = Color.yellow;
             infoTxtFinal.text = "Misssion Completed!";
             GameObject.FindGameObjectWithTag("MainCamera").GetComponent<VehicleCameraController>().enabled = false;

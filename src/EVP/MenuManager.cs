@@ -34,7 +34,7 @@ namespace EVP
 			print("Menu");
 		}
 		
-		Screen.sleepTimeout = UnityEngine.SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		quitPanel.SetActive(false);
 		// Fuel is reset to 30 whenever the menu starts.
 		DynmcFuel = 30.0f;
