@@ -213,7 +213,6 @@ namespace EVP
 
         public void CallNextPoint()
         {
-            string NextLevel = CurLevleName + "Manager";
             Level3Manager.Instance.EnableNextPoint();
         }
 

@@ -161,7 +161,7 @@ namespace EVP {
 
 
             // This shows the star value, not the number of cars destroyed.
-            StarsInfo[3] = "Gangsters Destroyed : " + StarsInfo[4].ToString();
+            StarsInfo[3] = "Gangsters Destroyed : " + StarsInfo[4];
             GameController.instance.LevelFinalInfo(StarsInfo);
         }
 

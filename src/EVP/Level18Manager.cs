@@ -199,7 +199,7 @@ namespace EVP
 				StarsInfo [4] = "1";
 			}
 			// Shows the star count stored in index 4, not the number of cars destroyed.
-			StarsInfo [3] = "Gangsters Destroyed : " +  StarsInfo [4] .ToString();
+			StarsInfo [3] = "Gangsters Destroyed : " +  StarsInfo [4];
 
 
 

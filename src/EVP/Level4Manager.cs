@@ -35,10 +35,7 @@ namespace EVP
 		void Start()
 		{
 		
-			string content= "Border Not touched";
-		GameObject objective2txt = GameObject.Find("Objective2txt");		
-			 Text  Obj2=objective2txt.GetComponent<Text>();
-			Obj2.text = content;
+			GameObject.Find("Objective2txt").GetComponent<Text>().text = "Border Not touched";
 			Status1 = GameObject.Find("Objective1Txt").GetComponent<Text>();
 			audio = GetComponent<AudioSource>();
 			otherClip = Resources.Load("Audio/PointCollect") as AudioClip;

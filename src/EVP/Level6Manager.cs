@@ -75,8 +75,7 @@ namespace EVP
 		ExtraGUI1 = GameObject.Find("ExtraGUI3");
 		ExtraGUI2 = GameObject.Find("ExtraGUI1");
 		
-		Text extraText1=ExtraGUI2.GetComponent<Text>();
-		extraText1.text = "Distance :";
+		ExtraGUI2.GetComponent<Text>().text = "Distance :";
 		
 		ExtraGUI1.SetActive(false);
 		

@@ -79,8 +79,7 @@ public class Level8Manager : MonoBehaviour {
 		ExtraGUI1 = GameObject.Find("ExtraGUI3");
 		ExtraGUI2 = GameObject.Find("ExtraGUI1");
 		
-		Text extraText1=ExtraGUI2.GetComponent<Text>();
-		extraText1.text = "Distance";
+		ExtraGUI2.GetComponent<Text>().text = "Distance";
 		
 		ExtraGUI1.SetActive(false);
 		
