@@ -23,8 +23,8 @@ public class Level10Manager : MonoBehaviour {
 	public GameObject Target_Vehicle;
 	public static bool VehicleCol;
 	GameObject Status2;
+	GameObject ExtraGUI3;
 	GameObject ExtraGUI1;
-	GameObject ExtraGUI2;
 	int stars=0;
 	public Transform[] Chkpnts;
 	int CurChekPnt =0;
@@ -45,10 +45,10 @@ public class Level10Manager : MonoBehaviour {
 		
 		Status1 =  GameObject.Find("Objective1Txt").GetComponent<Text>();
 		Status1.text = ": 0/6";
-		ExtraGUI1 =GameObject.Find("ExtraGUI3");
-		ExtraGUI2 = GameObject.Find("ExtraGUI1");
-		ExtraGUI2.GetComponent<Text>().text = "Objects Destroyed";
-		ExtraGUI1.SetActive(false);
+		ExtraGUI3 =GameObject.Find("ExtraGUI3");
+		ExtraGUI1 = GameObject.Find("ExtraGUI1");
+		ExtraGUI1.GetComponent<Text>().text = "Objects Destroyed";
+		ExtraGUI3.SetActive(false);
 		
 		Status2 =  GameObject.Find("Objective2");
 		

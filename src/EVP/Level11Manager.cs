@@ -26,8 +26,8 @@ namespace EVP
 		public static bool VehicleCol;
 		public Text Status2;
 		
+		GameObject ExtraGUI3;
 		GameObject ExtraGUI1;
-		GameObject ExtraGUI2;
 		
 		int MaxDistance ;
 		int CurChekPnt = 0;
@@ -47,10 +47,10 @@ namespace EVP
 			Status1 = GameObject.Find ("Objective1Txt").GetComponent<Text> ();
 			Status1.text = " --";
 			
-			ExtraGUI1 = GameObject.Find ("ExtraGUI3");
-			ExtraGUI2 = GameObject.Find ("ExtraGUI1");
-			ExtraGUI2.GetComponent<Text> ().text = "Distance";
-			ExtraGUI1.SetActive (false);
+			ExtraGUI3 = GameObject.Find ("ExtraGUI3");
+			ExtraGUI1 = GameObject.Find ("ExtraGUI1");
+			ExtraGUI1.GetComponent<Text> ().text = "Distance";
+			ExtraGUI3.SetActive (false);
 			
 			Status2 = GameObject.Find ("Objective2txt").GetComponent<Text> ();
 			Status2.text = "MAX Distance : --";

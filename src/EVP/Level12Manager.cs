@@ -23,8 +23,8 @@ public class Level12Manager : MonoBehaviour {
 	
 	public static bool VehicleCol;
 	public GameObject Status2;
+	GameObject ExtraGUI3;
 	GameObject ExtraGUI1;
-	GameObject ExtraGUI2;
 	int stars=0;
 	public Transform[] Chkpnts;
 	int CurChekPnt =0;
@@ -42,10 +42,10 @@ public class Level12Manager : MonoBehaviour {
 		
 		Status1 =  GameObject.Find("Objective1Txt").GetComponent<Text>();
 		Status1.text = ": 0/2";
-		ExtraGUI1 =GameObject.Find("ExtraGUI3");
-		ExtraGUI2 = GameObject.Find("ExtraGUI1");
-		ExtraGUI2.GetComponent<Text>().text = "Stars";
-		ExtraGUI1.SetActive(false);
+		ExtraGUI3 =GameObject.Find("ExtraGUI3");
+		ExtraGUI1 = GameObject.Find("ExtraGUI1");
+		ExtraGUI1.GetComponent<Text>().text = "Stars";
+		ExtraGUI3.SetActive(false);
 		
 		Status2 =  GameObject.Find("Objective2");
 		Status2.SetActive(false);

@@ -26,7 +26,7 @@ namespace EVP {
         public static bool VehicleCol;
 
         public GameObject Status2;
-        GameObject ExtraGUI1, ExtraGUI2;
+        GameObject ExtraGUI3, ExtraGUI1;
         public string[] StarsInfo;
         int MaxDistance;
 
@@ -67,10 +67,10 @@ namespace EVP {
 
             Status1 = GameObject.Find("Objective1Txt").GetComponent<Text>();
             Status1.text = " 3/3";
-            ExtraGUI1 = GameObject.Find("ExtraGUI3");
-            ExtraGUI2 = GameObject.Find("ExtraGUI1");
-            ExtraGUI2.GetComponent<Text>().text = "Gangsters left :";
-            ExtraGUI1.SetActive(false);
+            ExtraGUI3 = GameObject.Find("ExtraGUI3");
+            ExtraGUI1 = GameObject.Find("ExtraGUI1");
+            ExtraGUI1.GetComponent<Text>().text = "Gangsters left :";
+            ExtraGUI3.SetActive(false);
 
             Status2 = GameObject.Find("Objective2");
             Status2.SetActive(false);

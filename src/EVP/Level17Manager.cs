@@ -29,7 +29,7 @@ namespace EVP
         public static bool VehicleCol;
 
         GameObject Status2;
-        GameObject ExtraGUI1, ExtraGUI2;
+        GameObject ExtraGUI3, ExtraGUI1;
 
         /// <summary>
         /// stars starts at 0 and is raised only in StartCollection, so it counts pickups.
@@ -55,10 +55,10 @@ namespace EVP
             Status1 = GameObject.Find("Objective1Txt").GetComponent<Text>();
             Status1.text = ": 0/2";
 
-            ExtraGUI1 = GameObject.Find("ExtraGUI3");
-            ExtraGUI2 = GameObject.Find("ExtraGUI1");
-            ExtraGUI2.GetComponent<Text>().text = "Stars";
-            ExtraGUI1.SetActive(false);
+            ExtraGUI3 = GameObject.Find("ExtraGUI3");
+            ExtraGUI1 = GameObject.Find("ExtraGUI1");
+            ExtraGUI1.GetComponent<Text>().text = "Stars";
+            ExtraGUI3.SetActive(false);
 
             Status2 = GameObject.Find("Objective2");
             Status2.SetActive(false);

@@ -31,7 +31,7 @@ namespace EVP
 
 		public GameObject Status2;
 
-		GameObject ExtraGUI1, ExtraGUI2;
+		GameObject ExtraGUI3, ExtraGUI1;
 
 		private int MaxDistance;
 
@@ -83,14 +83,12 @@ namespace EVP
 			Status1.text = " 3/3";
 
 
-			ExtraGUI1 = GameObject.Find ("ExtraGUI3");
+			ExtraGUI3 = GameObject.Find ("ExtraGUI3");
 
-			ExtraGUI2 = GameObject.Find ("ExtraGUI1");
-			// ExtraGUI2 holds the object named "ExtraGUI1", and ExtraGUI1 holds "ExtraGUI3"; the
-			// field names and scene names are crossed.
-			ExtraGUI2.GetComponent<Text> ().text = "Gangsters left :";
+			ExtraGUI1 = GameObject.Find ("ExtraGUI1");
+			ExtraGUI1.GetComponent<Text> ().text = "Gangsters left :";
 
-			ExtraGUI1.SetActive (false);
+			ExtraGUI3.SetActive (false);
 
 			Status2 = GameObject.Find ("Objective2");
 

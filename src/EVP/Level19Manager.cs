@@ -27,7 +27,7 @@ namespace EVP
 
 		public static bool VehicleCol;
 
-		GameObject Status2, ExtraGUI1, ExtraGUI2;
+		GameObject Status2, ExtraGUI3, ExtraGUI1;
 
 		int stars;
 
@@ -51,12 +51,12 @@ namespace EVP
 			Status1.text = ": 0/2";
 
 
-			ExtraGUI1 = GameObject.Find ("ExtraGUI3");
+			ExtraGUI3 = GameObject.Find ("ExtraGUI3");
 
-			ExtraGUI2 = GameObject.Find ("ExtraGUI1");
-			ExtraGUI2.GetComponent<Text> ().text = "Stars";
+			ExtraGUI1 = GameObject.Find ("ExtraGUI1");
+			ExtraGUI1.GetComponent<Text> ().text = "Stars";
 
-			ExtraGUI1.SetActive (false);
+			ExtraGUI3.SetActive (false);
 
 			Status2 = GameObject.Find ("Objective2");
 

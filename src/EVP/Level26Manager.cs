@@ -26,7 +26,7 @@ namespace EVP
 
 		public static bool VehicleCol;
 
-		GameObject Status2, ExtraGUI1, ExtraGUI2;
+		GameObject Status2, ExtraGUI3, ExtraGUI1;
 
 		int ObjDestroyed;
 
@@ -54,10 +54,10 @@ namespace EVP
 			Status1.text = ": 0";
 
 
-			ExtraGUI1 = GameObject.Find ("ExtraGUI3");
+			ExtraGUI3 = GameObject.Find ("ExtraGUI3");
 
-			ExtraGUI2 = GameObject.Find ("ExtraGUI1");
-			ExtraGUI2.GetComponent<Text> ().text = "Time :";
+			ExtraGUI1 = GameObject.Find ("ExtraGUI1");
+			ExtraGUI1.GetComponent<Text> ().text = "Time :";
 
 			Status2 = GameObject.Find ("Objective2txt");
 			Status2.GetComponent<Text> ().text = "Objects Destroyed : None";

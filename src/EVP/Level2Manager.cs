@@ -30,7 +30,7 @@ namespace EVP
 
 		public GameObject Status2;
 
-		GameObject ExtraGUI1, ExtraGUI2;
+		GameObject ExtraGUI3, ExtraGUI1;
 
 		private int stars;
 
@@ -53,12 +53,12 @@ namespace EVP
 			Status1.text = ": 0/2";
 
 
-			ExtraGUI1 = GameObject.Find ("ExtraGUI3");
+			ExtraGUI3 = GameObject.Find ("ExtraGUI3");
 
-			ExtraGUI2 = GameObject.Find ("ExtraGUI1");
-			ExtraGUI2.GetComponent<Text> ().text = "Stars";
+			ExtraGUI1 = GameObject.Find ("ExtraGUI1");
+			ExtraGUI1.GetComponent<Text> ().text = "Stars";
 
-			ExtraGUI1.SetActive (false);
+			ExtraGUI3.SetActive (false);
 
 			Status2 = GameObject.Find ("Objective2");
 

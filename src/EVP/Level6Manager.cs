@@ -37,8 +37,8 @@ namespace EVP
 	
 	public Text Status2;
 	
+	private GameObject ExtraGUI3;
 	private GameObject ExtraGUI1;
-	private GameObject ExtraGUI2;
 	private int MaxDistance;
 	
 	private int CurChekPnt =0;
@@ -72,12 +72,12 @@ namespace EVP
 		
 		Status1.text =" --";
 		
-		ExtraGUI1 = GameObject.Find("ExtraGUI3");
-		ExtraGUI2 = GameObject.Find("ExtraGUI1");
+		ExtraGUI3 = GameObject.Find("ExtraGUI3");
+		ExtraGUI1 = GameObject.Find("ExtraGUI1");
 		
-		ExtraGUI2.GetComponent<Text>().text = "Distance :";
+		ExtraGUI1.GetComponent<Text>().text = "Distance :";
 		
-		ExtraGUI1.SetActive(false);
+		ExtraGUI3.SetActive(false);
 		
 		Status2 = GameObject.Find("Objective2txt").GetComponent<Text>();
 		Status2.text = "MAX Distance : --";

@@ -29,8 +29,8 @@ public class Level8Manager : MonoBehaviour {
 	
 	public Text Status2;
 	
+	private GameObject ExtraGUI3;
 	private GameObject ExtraGUI1;
-	private GameObject ExtraGUI2;
 	private int MaxDistance;
 	
 	
@@ -76,12 +76,12 @@ public class Level8Manager : MonoBehaviour {
 		
 		 Status1.text =" --";
 		
-		ExtraGUI1 = GameObject.Find("ExtraGUI3");
-		ExtraGUI2 = GameObject.Find("ExtraGUI1");
+		ExtraGUI3 = GameObject.Find("ExtraGUI3");
+		ExtraGUI1 = GameObject.Find("ExtraGUI1");
 		
-		ExtraGUI2.GetComponent<Text>().text = "Distance";
+		ExtraGUI1.GetComponent<Text>().text = "Distance";
 		
-		ExtraGUI1.SetActive(false);
+		ExtraGUI3.SetActive(false);
 		
 		Status2 = GameObject.Find("Objective2txt").GetComponent<Text>();
 		Status2.text = "MAX Distance : --";

@@ -20,8 +20,8 @@ namespace EVP
 	
 	public static  bool VehicleCol;
 	
-	private GameObject ExtraGUI1;
-	private GameObject ExtraGUI2;
+	private GameObject Objective1;
+	private GameObject Objective2;
 	private int ObjDestroyed;
 	
 	private int CurChekPnt =0;
@@ -61,11 +61,11 @@ private float sh = Screen.height;
 		infoTxtFinal = GameObject.Find("MainInfoTxt").GetComponent<Text>();
 		infoTxtFinal.text ="Expore the Whole Envoirnment!";
 		
-		ExtraGUI1 = GameObject.Find("Objective1");
-		ExtraGUI2 = GameObject.Find("Objective2");
+		Objective1 = GameObject.Find("Objective1");
+		Objective2 = GameObject.Find("Objective2");
 		
-		ExtraGUI1.SetActive(false);
-		ExtraGUI2.SetActive(false);
+		Objective1.SetActive(false);
+		Objective2.SetActive(false);
 		
 			audio = GetComponent<AudioSource>();
 		otherClip = Resources.Load("Audio/PointCollect") as AudioClip;
