@@ -320,7 +320,7 @@ namespace EVP
             // since only that path hides it again.
             if (PlayerPrefs.GetInt("Interstitial Ready", 0) == 1)
             {
-                StartCoroutine(ShwLdngAdvrtScrn(.3f));
+                StartCoroutine(ShowLoadingAdvertScreen(.3f));
             }
             StartCoroutine(ShowAdmobAdInterstial(3, false));
 
@@ -340,13 +340,13 @@ namespace EVP
             // The advert panel is shown only when an interstitial is flagged ready in PlayerPrefs.
             if (PlayerPrefs.GetInt("Interstitial Ready", 0) == 1)
             {
-                StartCoroutine(ShwLdngAdvrtScrn(.3f));
+                StartCoroutine(ShowLoadingAdvertScreen(.3f));
             }
             StartCoroutine(ShowAdmobAdInterstial(3f, true));
             VehicleCamera.GetComponent<VehicleCameraController>().enabled = false;
         }
 
-        IEnumerator ShwLdngAdvrtScrn(float time)
+        IEnumerator ShowLoadingAdvertScreen(float time)
         {
             yield return new WaitForSeconds(time);
             ShowLoadingAdvertPanel.SetActive(true);

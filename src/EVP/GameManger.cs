@@ -57,8 +57,8 @@ public class GameManger : MonoBehaviour
 	// Use this for initialization
 	void Start()
 	{
-		SpeedBooster.RoollerStnt = false; 
-		SpeedBooster.SpdBster =  false; 
+		SpeedBooster.RollerStunt = false; 
+		SpeedBooster.SpeedBoost =  false; 
 		// Static, so a reload after the fuel ran out would otherwise start stopped.
 		gameStop = false;
 
@@ -97,10 +97,10 @@ public class GameManger : MonoBehaviour
 		FuelEmpty.SetActive(false);
 		// A stored fuel of zero or less falls back to 45. GameStartTime keeps the full value, so
 		// the gauge scale is GameTiming/GameStartTime, e.g. 22.5/45 = 0.5.
-		if(MenuManager.DynmcFuel <= 0 )
+		if(MenuManager.DynamicFuel <= 0 )
 			GameTiming = 45f;
 		else				
-			GameTiming = MenuManager.DynmcFuel;
+			GameTiming = MenuManager.DynamicFuel;
 		GameStartTime = GameTiming ;
 	}
 	IEnumerator SelfActivation()

@@ -72,7 +72,7 @@ public class Level10Manager : MonoBehaviour {
 		audio.Play();
 		GameController.MissionSuccess = true;
 		
-		GameObject GameUIO = GameObject.Find("GamePlayUI") ;
+		GameObject InGameUIPanel = GameObject.Find("GamePlayUI") ;
 			
 			infoTxtFinal.color = Color.yellow;
 			infoTxtFinal.text = "Misssion Completed!";
@@ -82,7 +82,7 @@ public class Level10Manager : MonoBehaviour {
 			
 			EndParkingPoint.GetComponent<ParkingPointColor>().enabled = false;
 			
-			GameUIO.SetActive(false);
+			InGameUIPanel.SetActive(false);
 			
 			StartCoroutine(MissionSuccess(1));
 			

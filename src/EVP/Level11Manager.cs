@@ -6,7 +6,7 @@ namespace EVP
 {
 	public class Level11Manager : MonoBehaviour
 	{
-		bool ChkDstnc;
+		bool CheckDistance;
 		Text infoTxtFinal;
 		Text Status1;
 		float Timer =0;
@@ -62,7 +62,7 @@ namespace EVP
 		void Update()
 		{
 			// Tracking runs only after ChckntChkDistance(true) and stops once the game has ended.
-			if(ChkDstnc && !GameController.GameIsEnd)
+			if(CheckDistance && !GameController.GameIsEnd)
 			{
 				Distance =  Vector3.Distance( Target_Vehicle.transform.position , HeliCopter.position);
 				
@@ -100,14 +100,14 @@ namespace EVP
 		}
 		public void ChckntChkDistance(bool check)
 		{
-			ChkDstnc = check;
+			CheckDistance = check;
 		}
 		public void EnableNextPoint()
 		{
 			audio.Play();
 			GameController.MissionSuccess = true;
 		
-			GameObject GameUIO = GameObject.Find("GamePlayUI") ;
+			GameObject InGameUIPanel = GameObject.Find("GamePlayUI") ;
 			
 			
 			
@@ -116,7 +116,7 @@ namespace EVP
 			
 			Target_Vehicle.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;
 			
-			GameUIO.SetActive(false);
+			InGameUIPanel.SetActive(false);
 			
 			StartCoroutine(MissionSuccess(1));
 			

@@ -100,7 +100,7 @@ public class Level12Manager : MonoBehaviour {
 		{
 			GameController.MissionSuccess = true;
 		
-			GameObject GameUIO = GameObject.Find("GamePlayUI") ;
+			GameObject InGameUIPanel = GameObject.Find("GamePlayUI") ;
 			
 			
 			
@@ -111,7 +111,7 @@ public class Level12Manager : MonoBehaviour {
 			
 			EndParkingPoint.GetComponent<ParkingPointColor>().enabled = false;
 			
-			GameUIO.SetActive(false);
+			InGameUIPanel.SetActive(false);
 		GameObject.FindGameObjectWithTag("MainCamera").GetComponent<VehicleCameraController>().enabled= false;	
 			StartCoroutine(MissionSuccess(1));
 			

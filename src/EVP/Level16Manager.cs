@@ -5,12 +5,12 @@ using System;
 
 namespace EVP {
     /// <summary>
-    /// Helicopter-chase mission: the player must keep within 30 units of HeliCopter while ChkDstnc
-    /// is set, and the largest gap is shown and rated.
+    /// Helicopter-chase mission: the player must keep within 30 units of HeliCopter while
+    /// CheckDistance is set, and the largest gap is shown and rated.
     /// </summary>
     public class Level16Manager : MonoBehaviour
     {
-        bool ChkDstnc;
+        bool CheckDistance;
 
         Text infoTxtFinal;
         Text Status1;
@@ -66,7 +66,7 @@ namespace EVP {
         {
             // Distance is measured only after ChckntChkDistance(true) and while the game has not
             // ended, so the failure below fires once.
-            if (ChkDstnc && !GameController.GameIsEnd)
+            if (CheckDistance && !GameController.GameIsEnd)
             {
                 Distance = Vector3.Distance(Target_Vehicle.transform.position, HeliCopter.position);
 
@@ -110,7 +110,7 @@ namespace EVP {
 
         public void ChckntChkDistance(bool check)
         {
-            ChkDstnc = check;
+            CheckDistance = check;
         }
 
         public void EnableNextPoint()
@@ -179,7 +179,7 @@ namespace EVP {
             Target_Vehicle.GetComponent<Rigidbody>().isKinematic = true;
             HeliCopter.SendMessage("DestroyMeOnGameFail", OtherRacingCarNewPos);
 
-            // Clearing GameIsEnd lets distance checks resume once ChkDstnc is still on.
+            // Clearing GameIsEnd lets distance checks resume once CheckDistance is still on.
             GameController.GameIsEnd = false;
             MaxDistance = 0;
             infoTxtFinal.color = Color.white;

@@ -11,7 +11,7 @@ namespace EVP
     {
         private int PedestrianTouchCount;
         private Text infoTxtFinal;
-        private Text Chkclsn;
+        private Text CollisionTxt;
 
         private Text Status1;
         private float Timer;
@@ -41,8 +41,8 @@ namespace EVP
         void Start()
         {
             Timer = 60.0f;
-            Chkclsn = GameObject.Find("Objective2txt").GetComponent<Text>();
-            Chkclsn.text = "Pedestrian hit : 0    ";
+            CollisionTxt = GameObject.Find("Objective2txt").GetComponent<Text>();
+            CollisionTxt.text = "Pedestrian hit : 0    ";
             Status1 = GameObject.Find("Objective1Txt").GetComponent<Text>();
 
             audio = GetComponent<AudioSource>();
@@ -126,7 +126,7 @@ namespace EVP
         public void PedestrianTouch()
         {
             PedestrianTouchCount = PedestrianTouchCount + 1;
-            Chkclsn.text = "Pedestrian hit : " + PedestrianTouchCount.ToString();
+            CollisionTxt.text = "Pedestrian hit : " + PedestrianTouchCount.ToString();
           
          }
 
@@ -143,7 +143,7 @@ namespace EVP
         {
             // Clears the hit count so a later completion can still earn three stars.
             PedestrianTouchCount = 0;
-            Chkclsn.text = "Pedestrian hit : " + PedestrianTouchCount.ToString();
+            CollisionTxt.text = "Pedestrian hit : " + PedestrianTouchCount.ToString();
 
         }
 

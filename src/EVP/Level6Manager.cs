@@ -10,7 +10,7 @@ namespace EVP
 	/// </summary>
 	public class Level6Manager : MonoBehaviour {
 
-	private bool ChkDstnc;
+	private bool CheckDistance;
 	
 	private Text infoTxtFinal;
 	private Text Status1;
@@ -92,7 +92,7 @@ namespace EVP
 	{
 		// Nothing is measured until ChckntChkDistance(true) or ClickToStartAgain. After a failure,
 		// GameIsEnd stops it.
-		if(ChkDstnc && !GameController.GameIsEnd)
+		if(CheckDistance && !GameController.GameIsEnd)
 		{
 				Distance =Vector3.Distance(Target_Vehicle.transform.position ,OtherRacingCar.position );
 			
@@ -133,7 +133,7 @@ namespace EVP
 	
 	 public void ChckntChkDistance(bool check)
 	{
-	ChkDstnc = check;	
+	CheckDistance = check;	
 	}
 	
 	 /// <summary>
@@ -223,7 +223,7 @@ public void VideoWatchedSaveMe()
 /// </summary>
 public void ClickToStartAgain()
 {
-	ChkDstnc = true;
+	CheckDistance = true;
 	OtherRacingCar.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
 	Target_Vehicle.GetComponent<Rigidbody>().isKinematic = false;
 	OtherRacingCar.GetComponent<SAICSmartAICar>().enabled=true;

@@ -9,7 +9,7 @@ namespace EVP{
 /// </summary>
 public class Level8Manager : MonoBehaviour {
 
-	private bool ChkDstnc;
+	private bool CheckDistance;
 	
 	private Text infoTxtFinal;
 	private Text Status1;
@@ -97,7 +97,7 @@ public class Level8Manager : MonoBehaviour {
 	{
 		// Nothing is measured until ChckntChkDistance(true) or ClickToStartAgain. After a failure,
 		// GameIsEnd stops it.
-		if(ChkDstnc && !GameController.GameIsEnd )
+		if(CheckDistance && !GameController.GameIsEnd )
 		{
 			Distance =Vector3.Distance(Target_Vehicle.transform.position ,OtherRacingCar.position );
 			
@@ -138,7 +138,7 @@ public class Level8Manager : MonoBehaviour {
 	
 	 public void ChckntChkDistance(bool check)
 	{
-	ChkDstnc = check;	
+	CheckDistance = check;	
 	}
 	
 	 /// <summary>
@@ -224,7 +224,7 @@ public void VideoWatchedSaveMe()
 /// </summary>
 public void ClickToStartAgain()
 {
-	ChkDstnc = true;
+	CheckDistance = true;
 	OtherRacingCar.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
 	Target_Vehicle.GetComponent<Rigidbody>().isKinematic = false;
 	OtherRacingCar.GetComponent<SAICSmartAICar>().enabled=true;

@@ -11,11 +11,11 @@ namespace EVP
 	 bool PreClose;
 	public GameObject quitPanel;
 	
-	public static float DynmcFuel;
+	public static float DynamicFuel;
 	
 		public GameObject GameControls;
 		public GameObject mainpanel;
-		bool MblCntrlScreen;
+		bool MobileControlsScreen;
 	
 	public AudioClip impact;
 	private AudioSource audio; 
@@ -37,7 +37,7 @@ namespace EVP
 		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		quitPanel.SetActive(false);
 		// Fuel is reset to 30 whenever the menu starts.
-		DynmcFuel = 30.0f;
+		DynamicFuel = 30.0f;
 		
 		GameControls.SetActive(false);
 		
@@ -47,7 +47,7 @@ namespace EVP
 	void Update () 
 	{
 	// Applied every frame, so the main panel stays hidden while the controls screen is open.
-	if(MblCntrlScreen)
+	if(MobileControlsScreen)
 	{
 			GameControls.SetActive(true);
 			mainpanel.SetActive(false);
@@ -69,9 +69,9 @@ namespace EVP
 	 void PreClosePanel()
 {
 	
-		if(MblCntrlScreen)
+		if(MobileControlsScreen)
 		{
-			MblCntrlScreen =false;
+			MobileControlsScreen =false;
 		mainpanel.SetActive(true);
 		}
 			else
@@ -133,7 +133,7 @@ LoadingScreen.SetActive(true);
 	// The play button: opens the controls screen, where MobileControls is chosen.
 	public void ShowControls()
 	{
-		MblCntrlScreen = true;
+		MobileControlsScreen = true;
 	}
 	
 	public void MobileControls(bool tilt)

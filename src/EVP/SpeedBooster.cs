@@ -5,7 +5,7 @@ namespace EVP
     /// </summary>
     public class SpeedBooster
     {
-        public static bool RoollerStnt;
-        public static bool SpdBster;
+        public static bool RollerStunt;
+        public static bool SpeedBoost;
     }
 }

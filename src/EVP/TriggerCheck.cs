@@ -6,13 +6,13 @@ namespace EVP
 	public class TriggerCheck : MonoBehaviour {
 		public string ColideTxt;//message to show up on vehicle collison
 		public string IntialTxt;//message to show at the start
-		private Text Chkclsn;//To show the message
+		private Text CollisionTxt;//To show the message
 
 		void Start () {
 			//Store the text component in the variable
-			Chkclsn = GameObject.Find ("Objective2txt").GetComponent<Text> ();
+			CollisionTxt = GameObject.Find ("Objective2txt").GetComponent<Text> ();
 			//Set the initial text in the at the script initiation
-			Chkclsn.text = IntialTxt;
+			CollisionTxt.text = IntialTxt;
 		}
 		
 		// Update is called once per frame
@@ -31,8 +31,8 @@ namespace EVP
 				// tag.
 				if(Col.transform.parent.tag=="TruckCollider"){
 					GameController.VehicleCol=true;//check if vehicle has touched game object with in game controller
-					Chkclsn.color=Color.red;//set the color as red
-					Chkclsn.text=ColideTxt;//write the colider text at the top
+					CollisionTxt.color=Color.red;//set the color as red
+					CollisionTxt.text=ColideTxt;//write the colider text at the top
 				}
 			}
 		}

@@ -21,12 +21,12 @@ namespace EVP
 			string ColideTxt = "Border Touched!";
 			// The label is found on every entry and never given an initial text, so it keeps its
 			// text until a hit.
-			Text  Chkclsn= GameObject.Find("Objective2txt").GetComponent<Text>();
+			Text  CollisionTxt= GameObject.Find("Objective2txt").GetComponent<Text>();
 			if(!GameController.MissionSuccess){
 				if(Col.transform.parent.tag=="TruckCollider"){
 					GameController.VehicleCol=true;//check if vehicle has touched game object with in game controller
-					Chkclsn.color=Color.red;//set the color as red
-					Chkclsn.text=ColideTxt;//write the colider text at the top
+					CollisionTxt.color=Color.red;//set the color as red
+					CollisionTxt.text=ColideTxt;//write the colider text at the top
 				}
 			}
 		}
